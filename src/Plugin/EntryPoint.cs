@@ -5,7 +5,6 @@ using Awesome.Iiko.ViewSession;
 using Plugin.Extensions;
 using Resto.Front.Api;
 using Resto.Front.Api.Attributes;
-using Resto.Front.Api.UI;
 using Serilog;
 using LogLevel = Serilog.Events.LogEventLevel;
 
