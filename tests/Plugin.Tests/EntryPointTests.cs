@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using Plugin;
 using Resto.Front.Api;
+using Sentry;
+using Serilog;
 using Xunit;
 
 public class EntryPointTests
@@ -25,6 +27,61 @@ public class EntryPointTests
             "Info SailPlay plugin stopping",
             "Info Plugin stopped.",
         }, log.Lines);
+    }
+
+    [Fact]
+    public void WritesPluginEventsToIikoLogAtTheirLevels()
+    {
+        using (new EntryPoint())
+        {
+            var exception = new InvalidOperationException("boom");
+            log.Lines.Clear();
+            Log.Error(exception, "failed {Code}", 1);
+            Log.Error("failed");
+            Log.Information("done");
+            Log.Warning("late");
+
+            Assert.Equal(new[] { "Error failed 1", "Error failed", "Info done", "Warn late" }, log.Lines);
+            Assert.Same(exception, Assert.Single(log.Exceptions));
+        }
+    }
+
+    [Fact]
+    public void SendsWarningsToSentryAsTaggedEvents()
+    {
+        using (new EntryPoint())
+        {
+            var events = new List<SentryEvent>();
+            SentrySdk.ConfigureScope(scope => scope.AddEventProcessor(sentryEvent =>
+            {
+                events.Add(sentryEvent);
+                return sentryEvent;
+            }));
+            Log.Information("done");
+            Log.Warning("late");
+
+            var sent = Assert.Single(events);
+            Assert.Equal("late", sent.Message.Message);
+            Assert.Equal("Front 1", sent.Tags["TerminalName"]);
+        }
+    }
+
+    [Fact]
+    public void StartFailureGoesToIikoLogAndStopStillEnds()
+    {
+        PluginContext.Operations = new TerminalLessOperations();
+
+        var plugin = new EntryPoint();
+        Assert.Equal(new[] { "Error No terminal" }, log.Lines);
+
+        plugin.Dispose();
+        Assert.Equal("Info Plugin stopped.", log.Lines[^1]);
+    }
+
+    private sealed class TerminalLessOperations : IOperationService
+    {
+        public Terminal GetHostTerminal() => throw new InvalidOperationException("No terminal");
+        public Restaurant GetHostRestaurant() => throw new NotSupportedException();
     }
 
     private sealed class RecordingLog : ILog
